@@ -194,6 +194,17 @@ namespace E6_WF_Display_Tool
         {
             InitializeComponent();
             comport.DataReceived += new SerialDataReceivedEventHandler(read_data);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono never raises DataReceived: poll the port instead
+                System.Windows.Forms.Timer tmrMonoReadData = new System.Windows.Forms.Timer(this.components);
+                tmrMonoReadData.Interval = 10;
+                tmrMonoReadData.Tick += delegate
+                {
+                    if (comport.IsOpen && comport.BytesToRead > 0) read_data(comport, null);
+                };
+                tmrMonoReadData.Start();
+            }
         }
 
         private void tmrCheckComPorts_Tick(object sender, EventArgs e)
@@ -392,6 +403,7 @@ namespace E6_WF_Display_Tool
                 catch (Exception ex)
                 {
                     comport = new System.IO.Ports.SerialPort();
+                    comport.DataReceived += new SerialDataReceivedEventHandler(read_data);
                     MessageBox.Show(this, ex.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 sent_to_check_device();
