@@ -135,8 +135,8 @@ def main():
             board = Board(args.name, not args.no_sd, args.panel)
             for packet in packets(lambda: os.read(master, 65536)):
                 status, data, what = board.handle(packet)
-                log.write("%s len=%d: %s -> %02X\n" % (packet[:6].hex(" ").upper(), len(packet) - 7 if len(packet) > 6 else 0, what, status))
                 os.write(master, bytes([0x55, 0xAA, status, len(data) >> 8, len(data) & 0xFF]) + data)
+                log.write("%s len=%d: %s -> %02X\n" % (packet[:6].hex(" ").upper(), len(packet) - 7 if len(packet) > 6 else 0, what, status))
     finally:
         os.unlink(args.port)
 

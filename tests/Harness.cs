@@ -68,6 +68,13 @@ namespace E6_WF_Display_Tool.Tests
             }
         }
 
+        // Waits for the board's last log line to end so, and for the tool to read the board's answer.
+        public void WaitForBoard(Board board, string line)
+        {
+            WaitFor(() => board.Log.EndsWith(line + "\n"), "board did not log \"" + line + "\"");
+            WaitFor(() => Get<SerialPort>("comport").BytesToRead == 0, "answer not read");
+        }
+
         public void WaitForText(string text) { WaitFor(() => Get<TextBox>("textBox1").Text.Contains(text), "no \"" + text + "\""); }
 
         // Waits for a message box, answers it with its first button and returns its text.

@@ -112,7 +112,7 @@ namespace E6_WF_Display_Tool.Tests
                 tool.Check("checkBox133");
                 tool.LoadAndWait(Images.Make(1200, 1600));
                 tool.Click("Display_Image_bt");
-                tool.WaitFor(() => board.Log.Contains("len=1536"), "last chunk not sent");
+                tool.WaitForBoard(board, "len=1536: panel 960000 bytes -> 00");
                 Assert.Equal(118, board.Log.Split('\n').Count(l => l.StartsWith("C0 00 00 00")));
                 Assert.Equal(Images.Expected133(), board.Panel);
             }
@@ -185,16 +185,16 @@ namespace E6_WF_Display_Tool.Tests
                 tool.WaitForText("Write Image 1 To SD -> OK");
                 tool.Select("color_sel", 1);
                 tool.Click("display_color_bt");
-                tool.WaitFor(() => board.Log.Contains("colour 00"), "no colour");
+                tool.WaitForBoard(board, "colour 00 -> 00");
                 tool.Click("Display_Image_bt");
                 tool.WaitForText("Write Image 1 To EPD From SD -> OK");
                 Assert.Equal(Images.Expected133(), board.Panel);
 
                 tool.Click("display_color_bt");
-                tool.WaitFor(() => board.Log.EndsWith("colour 00 -> 00\n"), "no colour");
+                tool.WaitForBoard(board, "colour 00 -> 00");
                 tool.Check("checkBox_readSDNoDisplay");
                 tool.Click("Display_Image_bt");
-                tool.WaitFor(() => board.Log.Contains("read SD image 1 960000 bytes, not shown -> 00"), "not read");
+                tool.WaitForBoard(board, "read SD image 1 960000 bytes, not shown -> 00");
                 Assert.All(board.Panel, b => Assert.Equal(0x00, b));
             }
         }
@@ -212,7 +212,7 @@ namespace E6_WF_Display_Tool.Tests
                 tool.Click("Write_Image_bt");
                 tool.WaitForText("Write Image 1 To Flash -> OK");
                 tool.Click("Remove_Image_bt");
-                tool.WaitFor(() => board.Log.EndsWith("erase flash 1.0 -> 00\n"), "not erased");
+                tool.WaitForBoard(board, "erase flash 1.0 -> 00");
                 tool.Click("Display_Image_bt");
                 Assert.Equal("Flash Operation Error!", tool.AnswerMessageBox());
 
@@ -237,7 +237,7 @@ namespace E6_WF_Display_Tool.Tests
                 Assert.Equal("Please check your setting", tool.AnswerMessageBox());
                 tool.Select("color_sel", 4);
                 tool.Click("display_color_bt");
-                tool.WaitFor(() => board.Log.Contains("C5 00 00 03 00 00 len=0: colour 03 -> 00"), "no colour");
+                tool.WaitForBoard(board, "C5 00 00 03 00 00 len=0: colour 03 -> 00");
                 Assert.All(board.Panel, b => Assert.Equal(0x33, b));
             }
         }
