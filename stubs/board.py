@@ -18,6 +18,7 @@ OK, OK_DATA = 0x00, 0x01
 UNKNOWN, CHECKSUM, SD_MOUNT, SD_OPERATION, FLASH_OPERATION = 0xE0, 0xE1, 0xE6, 0xE7, 0xE8
 COLOURS = {0x00: 0, 0x01: 1, 0x02: 2, 0x03: 3, 0x05: 5, 0x06: 6}
 BLANK_PANEL_BYTES = 960000
+FULL_CHUNK = 8192  # an image comes in full chunks, the last one shorter
 
 
 class Board:
@@ -28,14 +29,13 @@ class Board:
         self.flash = {}
         self.sd = {}
         self.panel = bytearray()
-        self.parameters = None
         self.last_header = None
 
     def handle(self, packet):
         header, data = packet[:4], packet[6:-1]
         cmd, sub, a1, a2 = header
         continued = header == self.last_header
-        self.last_header = header
+        self.last_header = header if len(data) == FULL_CHUNK else None
         if data and sum(data) & 0xFF != packet[-1]:
             return CHECKSUM, b"", "sum byte wrong"
         if cmd == 0xFF:
@@ -56,7 +56,6 @@ class Board:
                 return SD_OPERATION, b"", "no SD image %d" % a1
             return OK, b"", "delete SD image %d" % a1
         if cmd == 0xC2 and sub == 0x00 and a1 == 0 and a2 == 1:
-            self.parameters = bytes(data)
             return OK, b"", "parameters interval %02d:%02d:%02d source %s" % (
                 data[0], data[1], data[2], "SD" if data[3] == 1 else "Flash")
         if cmd == 0xC2 and sub == 0x00:

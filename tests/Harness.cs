@@ -113,8 +113,24 @@ namespace E6_WF_Display_Tool.Tests
 
         public void LoadAndWait(string image)
         {
+            Ui(() => Get<TextBox>("textBox1").Clear());
             Load(image);
             WaitForText("G_byte_image cnt=");
+        }
+
+        // Connects, chooses the panel and the storage (none: null) and loads an image of that size.
+        public void Prepare(string panel, string storage, int width, int height)
+        {
+            Connect();
+            Check(panel);
+            if (storage != null) Check(storage);
+            LoadAndWait(Images.Make(width, height));
+        }
+
+        public void ClickAndWaitForText(string button, string text)
+        {
+            Click(button);
+            WaitForText(text);
         }
 
         public void Dispose()

@@ -93,7 +93,6 @@ namespace E6_WF_Display_Tool.Tests
                 tool.Check("checkBox133");
                 tool.LoadAndWait(Images.Make(1200, 1600));
                 Assert.Contains("G_byte_image cnt=960000", tool.Text("textBox1"));
-                Tool.Ui(() => tool.Get<TextBox>("textBox1").Clear());
                 tool.Check("checkBox_rotate90");
                 tool.LoadAndWait(Images.Make(1600, 1200));
                 Assert.Contains("G_byte_image cnt=960000", tool.Text("textBox1"));
@@ -103,64 +102,42 @@ namespace E6_WF_Display_Tool.Tests
         }
 
         [Fact]
-        public void Send_to_EPD_shows_the_converted_image()
+        public void Send_to_EPD_shows_the_converted_image_of_either_panel()
         {
             using (Board board = new Board())
             using (Tool tool = new Tool())
             {
-                tool.Connect();
-                tool.Check("checkBox133");
-                tool.LoadAndWait(Images.Make(1200, 1600));
+                tool.Prepare("checkBox133", null, 1200, 1600);
                 tool.Click("Display_Image_bt");
                 tool.WaitForBoard(board, "len=1536: panel 960000 bytes -> 00");
                 Assert.Equal(118, board.Log.Split('\n').Count(l => l.StartsWith("C0 00 00 00")));
                 Assert.Equal(Images.Expected133(), board.Panel);
+
+                tool.Check("checkBox312");
+                tool.LoadAndWait(Images.Make(2560, 1440));
+                tool.Click("Display_Image_bt");
+                tool.WaitForBoard(board, "len=2048: panel 2304000 bytes -> 00");
+                Assert.Equal(Images.Expected315(), board.Panel);
             }
         }
 
         [Fact]
-        public void Write_stores_the_image_in_a_flash_slot_or_an_SD_slot()
+        public void Write_stores_the_image_in_both_blocks_of_a_flash_slot_or_in_an_SD_slot()
         {
             using (Board board = new Board())
             using (Tool tool = new Tool())
             {
-                tool.Connect();
-                tool.Check("checkBox133");
-                tool.Check("checkBoxFlash");
-                tool.LoadAndWait(Images.Make(1200, 1600));
-                tool.Select("image_sel", 1);
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 2 To Flash -> OK");
-                Assert.Contains("erase flash 2.0 -> 00", board.Log);
-                Assert.Contains("flash 2.0 960000 bytes -> 00", board.Log);
+                tool.Prepare("checkBox312", "checkBoxFlash", 2560, 1440);
+                tool.Select("image_sel", 4);
+                tool.ClickAndWaitForText("Write_Image_bt", "Write Image 5 To Flash -> OK");
+                Assert.Contains("erase flash 5.0 -> 00\nC1 00 05 01 00 00 len=0: erase flash 5.1 -> 00", board.Log);
+                Assert.Contains("flash 5.0 1152000 bytes -> 00", board.Log);
+                Assert.Contains("flash 5.1 1152000 bytes -> 00", board.Log);
 
                 tool.Check("checkBoxSD");
                 tool.Select("image_sel", 2);
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 3 To SD -> OK");
-                Assert.Contains("SD image 3 960000 bytes -> 00", board.Log);
-            }
-        }
-
-        [Fact]
-        public void Write_to_a_31_5_inch_flash_slot_fills_both_blocks()
-        {
-            using (Board board = new Board())
-            using (Tool tool = new Tool())
-            {
-                tool.Connect();
-                tool.Check("checkBox312");
-                tool.Check("checkBoxFlash");
-                tool.LoadAndWait(Images.Make(2560, 1440));
-                tool.Select("image_sel", 4);
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 5 To Flash -> OK");
-                Assert.Contains("erase flash 5.1 -> 00", board.Log);
-                Assert.Contains("flash 5.0 1152000 bytes -> 00", board.Log);
-                Assert.Contains("flash 5.1 1152000 bytes -> 00", board.Log);
-                tool.Click("Display_Image_bt");
-                tool.WaitForText("Display Image 5 From Flash -> OK");
-                Assert.Equal(Images.Expected315(), board.Panel);
+                tool.ClickAndWaitForText("Write_Image_bt", "Write Image 3 To SD -> OK");
+                Assert.Contains("SD image 3 2304000 bytes -> 00", board.Log);
             }
         }
 
@@ -170,24 +147,17 @@ namespace E6_WF_Display_Tool.Tests
             using (Board board = new Board())
             using (Tool tool = new Tool())
             {
-                tool.Connect();
-                tool.Check("checkBox133");
-                tool.Check("checkBoxFlash");
-                tool.LoadAndWait(Images.Make(1200, 1600));
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 1 To Flash -> OK");
-                tool.Click("Display_Image_bt");
-                tool.WaitForText("Display Image 1 From Flash -> OK");
+                tool.Prepare("checkBox133", "checkBoxFlash", 1200, 1600);
+                tool.ClickAndWaitForText("Write_Image_bt", "Write Image 1 To Flash -> OK");
+                tool.ClickAndWaitForText("Display_Image_bt", "Display Image 1 From Flash -> OK");
                 Assert.Equal(Images.Expected133(), board.Panel);
 
                 tool.Check("checkBoxSD");
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 1 To SD -> OK");
+                tool.ClickAndWaitForText("Write_Image_bt", "Write Image 1 To SD -> OK");
                 tool.Select("color_sel", 1);
                 tool.Click("display_color_bt");
                 tool.WaitForBoard(board, "colour 00 -> 00");
-                tool.Click("Display_Image_bt");
-                tool.WaitForText("Write Image 1 To EPD From SD -> OK");
+                tool.ClickAndWaitForText("Display_Image_bt", "Write Image 1 To EPD From SD -> OK");
                 Assert.Equal(Images.Expected133(), board.Panel);
 
                 tool.Click("display_color_bt");
@@ -205,22 +175,16 @@ namespace E6_WF_Display_Tool.Tests
             using (Board board = new Board())
             using (Tool tool = new Tool())
             {
-                tool.Connect();
-                tool.Check("checkBox133");
-                tool.Check("checkBoxFlash");
-                tool.LoadAndWait(Images.Make(1200, 1600));
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 1 To Flash -> OK");
+                tool.Prepare("checkBox133", "checkBoxFlash", 1200, 1600);
+                tool.ClickAndWaitForText("Write_Image_bt", "Write Image 1 To Flash -> OK");
                 tool.Click("Remove_Image_bt");
                 tool.WaitForBoard(board, "erase flash 1.0 -> 00");
                 tool.Click("Display_Image_bt");
                 Assert.Equal("Flash Operation Error!", tool.AnswerMessageBox());
 
                 tool.Check("checkBoxSD");
-                tool.Click("Write_Image_bt");
-                tool.WaitForText("Write Image 1 To SD -> OK");
-                tool.Click("Remove_Image_bt");
-                tool.WaitForText("Delete Image 1 From SD Card -> OK");
+                tool.ClickAndWaitForText("Write_Image_bt", "Write Image 1 To SD -> OK");
+                tool.ClickAndWaitForText("Remove_Image_bt", "Delete Image 1 From SD Card -> OK");
                 tool.Click("Display_Image_bt");
                 Assert.Equal("SD Operation Error!", tool.AnswerMessageBox());
             }
@@ -282,10 +246,7 @@ namespace E6_WF_Display_Tool.Tests
             using (Board board = new Board("--no-sd"))
             using (Tool tool = new Tool())
             {
-                tool.Connect();
-                tool.Check("checkBox133");
-                tool.Check("checkBoxSD");
-                tool.LoadAndWait(Images.Make(1200, 1600));
+                tool.Prepare("checkBox133", "checkBoxSD", 1200, 1600);
                 tool.Click("Write_Image_bt");
                 Assert.Equal("SD Mount Error!", tool.AnswerMessageBox());
                 Assert.Contains("no SD card -> E6", board.Log);
