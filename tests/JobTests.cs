@@ -133,6 +133,8 @@ namespace E6_WF_Display_Tool.Tests
                 Assert.Contains("erase flash 5.0 -> 00\nC1 00 05 01 00 00 len=0: erase flash 5.1 -> 00", board.Log);
                 Assert.Contains("flash 5.0 1152000 bytes -> 00", board.Log);
                 Assert.Contains("flash 5.1 1152000 bytes -> 00", board.Log);
+                tool.ClickAndWaitForText("Display_Image_bt", "Display Image 5 From Flash -> OK");
+                Assert.Equal(Images.Expected315(), board.Panel);
 
                 tool.Check("checkBoxSD");
                 tool.Select("image_sel", 2);
