@@ -50,7 +50,7 @@ namespace E6_WF_Display_Tool.Tests
             return (T)typeof(Form1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
         }
 
-        public void Check(string checkBox, bool value = true) { Ui(() => Get<CheckBox>(checkBox).Checked = value); }
+        public void Check(string checkBox) { Ui(() => Get<CheckBox>(checkBox).Checked = true); }
         public void Select(string comboBox, int index) { Ui(() => Get<ComboBox>(comboBox).SelectedIndex = index); }
         public string Text(string control) { return Ui(() => Get<Control>(control).Text); }
         public bool Shown(string control) { return Ui(() => Get<Control>(control).Visible && Get<Control>(control).Enabled); }
