@@ -46,7 +46,8 @@ class Board:
             if not continued:
                 self.panel = bytearray()
             self.panel += data
-            self.show(self.panel)
+            if len(data) < FULL_CHUNK:
+                self.show(self.panel)
             return OK, b"", "panel %d bytes" % len(self.panel)
         if cmd == 0xC1 and sub == 0x00:
             self.flash[(a1, a2)] = bytearray()
