@@ -79,6 +79,7 @@ namespace E6_WF_Display_Tool
         int cascade_dummy_MOD = 0;
 
         byte[] G_getRepotData_byte = null;
+        byte[] G_getRepotData_part = new byte[0];
 
         byte[] G_TempgetRepotData_byte1 = new byte[1024];
         byte[] G_TempgetRepotData_byte2 = new byte[1024];
@@ -144,6 +145,9 @@ namespace E6_WF_Display_Tool
             239, 251, 255, 67, 255, 255, 239, 255, 255, 255, 239, 239, 187, 187, 190, 127, 255, 63, 127, 190, 255, 173, 63, 185, 251,
             127, 127, 255, 239, 110, 255, 255, 239, 239, 215, 255, 127, 191, 255, 175, 255, 255, 255, 255, 239,
             225, 241, 253, 111, 141, 190, 150, 175, 255, 239,
+            255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255,
+            255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255,
+            255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255,
             255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255,
             255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255,
             255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255, 255,
@@ -396,6 +400,7 @@ namespace E6_WF_Display_Tool
                     comport.StopBits = System.IO.Ports.StopBits.One;
                     comport.Parity = System.IO.Ports.Parity.None;
                     comport.PortName = com_port.Text;
+                    G_getRepotData_part = new byte[0];
                     comport.Open();
                     connect_bt.Text = "&disconnect";
                     textBox1.AppendText("COM port is connected!\r\n");
@@ -412,6 +417,12 @@ namespace E6_WF_Display_Tool
 
         private void read_data(object sender, SerialDataReceivedEventArgs e)
         {
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new SerialDataReceivedEventHandler(read_data), sender, e);
+                    return;
+                }
+                if (!comport.IsOpen) return;
 
                 G_com_byte_num = comport.BytesToRead;
 
@@ -419,8 +430,17 @@ namespace E6_WF_Display_Tool
                 G_getRepotData = null;
 
                 G_com_byte_num = comport.BytesToRead;
-                G_getRepotData_byte = new byte[G_com_byte_num];
-                comport.Read(G_getRepotData_byte, 0, G_com_byte_num);
+                G_getRepotData_byte = new byte[G_getRepotData_part.Length + G_com_byte_num];
+                G_getRepotData_part.CopyTo(G_getRepotData_byte, 0);
+                comport.Read(G_getRepotData_byte, G_getRepotData_part.Length, G_com_byte_num);
+                G_com_byte_num = G_getRepotData_byte.Length;
+                // a packet that arrives in pieces waits for the rest
+                G_getRepotData_part = new byte[0];
+                if (G_com_byte_num == 0 || (G_getRepotData_byte[0] == 0x55 && (G_com_byte_num < 5 || (G_getRepotData_byte[1] == 0xAA && G_com_byte_num < 5 + (G_getRepotData_byte[3] * 256) + G_getRepotData_byte[4]))))
+                {
+                    G_getRepotData_part = G_getRepotData_byte;
+                    return;
+                }
                 if (G_com_byte_num < 0x100)
                 {
                     if (G_getRepotData_byte[0] == 0x55 && G_getRepotData_byte[1] == 0xAA)
@@ -878,6 +898,7 @@ namespace E6_WF_Display_Tool
                     StreamReader sr = new StreamReader(myStream1);
 
                     strhexBuffur1 = sr.ReadToEnd();
+                    sr.Close();
 
                     
 
@@ -1082,7 +1103,7 @@ private void write_os_par_cmd()
 
         private void write_wf_test_cmd()
         {
-            G_byte_num = 11; //Total SIZE=Length_H, Length_L, cmd_set, cmd_code
+            G_byte_num = 0x5DF + 7; //Total SIZE=header, 1503 WF bytes, sum
             G_Sent_customer_data = new byte[G_byte_num];
             G_Sent_customer_data[0] = 0xC0;
             G_Sent_customer_data[1] = 0x01;
@@ -1277,6 +1298,10 @@ private void write_os_par_cmd()
                     // clear cnt for sent image to epd
                     G_image_cnt_num = 0;
                 }
+                else
+                {
+                    image_box.Image = null;
+                }
 
 
 
@@ -1291,6 +1316,8 @@ private void write_os_par_cmd()
         {
             Image image1 = Image.FromFile(openFileDialog1.FileName);
             Bitmap bmp = new Bitmap(image1);
+            image1.Dispose();
+            if (G_bimage != null) G_bimage.Dispose();
             image_box.Image = bmp;
 
             return bmp;
@@ -1627,6 +1654,7 @@ private void write_os_par_cmd()
                     }
                 }
             }
+            image1.Dispose();
             return rawData;
         }
 
@@ -2083,7 +2111,6 @@ private void wf_burn_in_reg(int wf_data_count)
                     {
                         val_sel_s[i] = (-(i * 0.05)).ToString();
                     }
-                    set_val_sel.Items.AddRange(val_sel_s);
                     break;
                 case 1:
                     val_sel_s = new String[81];
@@ -2091,7 +2118,6 @@ private void wf_burn_in_reg(int wf_data_count)
                     {
                         val_sel_s[i] = (-(i * 0.05)).ToString();
                     }
-                    set_val_sel.Items.AddRange(val_sel_s);
                     break;
                 case 2:
                     val_sel_s = new String[89];

@@ -12,6 +12,7 @@ import os
 import pty
 import signal
 import sys
+import time
 import tty
 
 OK, OK_DATA = 0x00, 0x01
@@ -122,6 +123,7 @@ def main():
     parser.add_argument("--no-sd", action="store_true", help="no SD card: SD packets answer E6")
     parser.add_argument("--panel", default="board_panel.bin", help="file of what the panel shows")
     parser.add_argument("--log", default="board.log", help="one line per packet")
+    parser.add_argument("--slow", action="store_true", help="answer a byte at a time, 20 ms apart")
     args = parser.parse_args()
 
     master, slave = pty.openpty()
@@ -135,7 +137,13 @@ def main():
             board = Board(args.name, not args.no_sd, args.panel)
             for packet in packets(lambda: os.read(master, 65536)):
                 status, data, what = board.handle(packet)
-                os.write(master, bytes([0x55, 0xAA, status, len(data) >> 8, len(data) & 0xFF]) + data)
+                reply = bytes([0x55, 0xAA, status, len(data) >> 8, len(data) & 0xFF]) + data
+                if args.slow:
+                    for byte in reply:
+                        os.write(master, bytes([byte]))
+                        time.sleep(0.02)
+                else:
+                    os.write(master, reply)
                 log.write("%s len=%d: %s -> %02X\n" % (packet[:6].hex(" ").upper(), len(packet) - 7 if len(packet) > 6 else 0, what, status))
     finally:
         os.unlink(args.port)

@@ -42,8 +42,15 @@ namespace E6_WF_Display_Tool.Tests
             return control;
         }
 
-        public static T Ui<T>(Func<T> func) { return (T)ui.Invoke(func); }
-        public static void Ui(Action action) { ui.Invoke(action); }
+        // Runs on the UI thread; fails when that thread no longer answers (a crashed handler).
+        public static T Ui<T>(Func<T> func)
+        {
+            IAsyncResult call = ui.BeginInvoke(func);
+            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60))) throw new TimeoutException("UI thread does not answer");
+            return (T)ui.EndInvoke(call);
+        }
+
+        public static void Ui(Action action) { Ui(() => { action(); return 0; }); }
 
         public T Get<T>(string field)
         {

@@ -53,7 +53,8 @@ namespace E6_WF_Display_Tool.Tests
                 Assert.Equal("Device:", tool.Text("device_name"));
                 Assert.False(tool.Shown("display_color_bt"));
             }
-            using (Board board = new Board("--name 'WF73KWR '"))
+            // a board that answers a byte at a time
+            using (Board board = new Board("--name 'WF73KWR ' --slow"))
             using (Tool tool = new Tool())
             {
                 tool.Connect();
@@ -88,16 +89,20 @@ namespace E6_WF_Display_Tool.Tests
         [Fact]
         public void Load_takes_a_panel_sized_image_rotated_or_not_and_refuses_another_size()
         {
+            using (Board board = new Board())
             using (Tool tool = new Tool())
             {
+                tool.Connect();
                 tool.Check("checkBox133");
+                tool.Check("checkBoxFlash");
+                tool.Load(Images.Make(800, 600));
+                Assert.Equal("Please check your setting or image resolution!", tool.AnswerMessageBox());
+                Assert.False(tool.Shown("Write_Image_bt"));
                 tool.LoadAndWait(Images.Make(1200, 1600));
                 Assert.Contains("G_byte_image cnt=960000", tool.Text("textBox1"));
                 tool.Check("checkBox_rotate90");
                 tool.LoadAndWait(Images.Make(1600, 1200));
                 Assert.Contains("G_byte_image cnt=960000", tool.Text("textBox1"));
-                tool.Load(Images.Make(800, 600));
-                Assert.Equal("Please check your setting or image resolution!", tool.AnswerMessageBox());
             }
         }
 
