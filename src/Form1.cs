@@ -435,12 +435,12 @@ namespace E6_WF_Display_Tool
                 comport.Read(G_getRepotData_byte, G_getRepotData_part.Length, G_com_byte_num);
                 G_com_byte_num = G_getRepotData_byte.Length;
                 // a packet that arrives in pieces waits for the rest
-                G_getRepotData_part = new byte[0];
                 if (G_com_byte_num == 0 || (G_getRepotData_byte[0] == 0x55 && (G_com_byte_num < 5 || (G_getRepotData_byte[1] == 0xAA && G_com_byte_num < 5 + (G_getRepotData_byte[3] * 256) + G_getRepotData_byte[4]))))
                 {
                     G_getRepotData_part = G_getRepotData_byte;
                     return;
                 }
+                G_getRepotData_part = new byte[0];
                 if (G_com_byte_num < 0x100)
                 {
                     if (G_getRepotData_byte[0] == 0x55 && G_getRepotData_byte[1] == 0xAA)
