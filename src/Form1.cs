@@ -1162,7 +1162,7 @@ private void write_os_par_cmd()
         {
             if (EGG == 10)
             {
-                ActiveForm.BackgroundImage = (System.Drawing.Image)E6_WF_Display_Tool.Properties.Resources.telroto;
+                ActiveForm.BackgroundImage = Properties.Resources.telroto;
                 EGG = 0;
 
             }
@@ -1842,21 +1842,21 @@ private void write_os_par_cmd()
                 case 960000:
                     if (checkBox133.Checked)
                     {
-                        img_add_srart_1[0] = Convert.ToByte((0x30));
-                        img_add_srart_1[1] = Convert.ToByte((0xE0));
-                        img_add_srart_1[2] = Convert.ToByte((0x90));
-                        img_add_srart_1[3] = Convert.ToByte((0x40));
-                        img_add_srart_1[4] = Convert.ToByte((0xF0));
-                        img_add_srart_1[5] = Convert.ToByte((0xA0));
-                        img_add_srart_1[6] = Convert.ToByte((0x50));
+                        img_add_srart_1[0] = 0x30;
+                        img_add_srart_1[1] = 0xE0;
+                        img_add_srart_1[2] = 0x90;
+                        img_add_srart_1[3] = 0x40;
+                        img_add_srart_1[4] = 0xF0;
+                        img_add_srart_1[5] = 0xA0;
+                        img_add_srart_1[6] = 0x50;
 
-                        img_add_srart_2[0] = Convert.ToByte((0x00));
-                        img_add_srart_2[1] = Convert.ToByte((0x0E));
-                        img_add_srart_2[2] = Convert.ToByte((0x1D));
-                        img_add_srart_2[3] = Convert.ToByte((0x2C));
-                        img_add_srart_2[4] = Convert.ToByte((0x3A));
-                        img_add_srart_2[5] = Convert.ToByte((0x49));
-                        img_add_srart_2[6] = Convert.ToByte((0x58));
+                        img_add_srart_2[0] = 0x00;
+                        img_add_srart_2[1] = 0x0E;
+                        img_add_srart_2[2] = 0x1D;
+                        img_add_srart_2[3] = 0x2C;
+                        img_add_srart_2[4] = 0x3A;
+                        img_add_srart_2[5] = 0x49;
+                        img_add_srart_2[6] = 0x58;
                     }
                     else
                     {
@@ -1867,20 +1867,20 @@ private void write_os_par_cmd()
                 case 1843200:
                     if (checkBox312.Checked)
                     {
-                        img_add_srart_1[1] = Convert.ToByte((0xE0));
-                        img_add_srart_1[2] = Convert.ToByte((0x90));
-                        img_add_srart_1[3] = Convert.ToByte((0x40));
-                        img_add_srart_1[4] = Convert.ToByte((0xF0));
-                        img_add_srart_1[5] = Convert.ToByte((0xA0));
-                        img_add_srart_1[6] = Convert.ToByte((0x50));
+                        img_add_srart_1[1] = 0xE0;
+                        img_add_srart_1[2] = 0x90;
+                        img_add_srart_1[3] = 0x40;
+                        img_add_srart_1[4] = 0xF0;
+                        img_add_srart_1[5] = 0xA0;
+                        img_add_srart_1[6] = 0x50;
 
-                        img_add_srart_2[0] = Convert.ToByte((0x00));
-                        img_add_srart_2[1] = Convert.ToByte((0x0E));
-                        img_add_srart_2[2] = Convert.ToByte((0x1D));
-                        img_add_srart_2[3] = Convert.ToByte((0x2C));
-                        img_add_srart_2[4] = Convert.ToByte((0x3A));
-                        img_add_srart_2[5] = Convert.ToByte((0x49));
-                        img_add_srart_2[6] = Convert.ToByte((0x58));
+                        img_add_srart_2[0] = 0x00;
+                        img_add_srart_2[1] = 0x0E;
+                        img_add_srart_2[2] = 0x1D;
+                        img_add_srart_2[3] = 0x2C;
+                        img_add_srart_2[4] = 0x3A;
+                        img_add_srart_2[5] = 0x49;
+                        img_add_srart_2[6] = 0x58;
                     }
                     else
                     {
