@@ -635,8 +635,7 @@ namespace E6_WF_Display_Tool
                 KWR_check = "KWR";
             }
 
-            MyInvoke myinvoke = new MyInvoke(update_lable1);
-            this.BeginInvoke(myinvoke);
+            BeginInvoke(new MyInvoke(update_lable1));
 
         }
 
@@ -693,8 +692,7 @@ namespace E6_WF_Display_Tool
                 {
                     case "Get_Flash_Data":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke20 = new MyInvoke(save_read_data);
-                        this.BeginInvoke(myinvoke20); 
+                        BeginInvoke(new MyInvoke(save_read_data));
                         break;
  
                     case "Write_WF_Complete":
@@ -710,8 +708,7 @@ namespace E6_WF_Display_Tool
                     case "Erease_Flash31_0_Done":
                         display_message("Erease_Flash31_0_Done\r\n");
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke4 = new MyInvoke(ereaseFlashBlock2);
-                        this.BeginInvoke(myinvoke4);
+                        BeginInvoke(new MyInvoke(ereaseFlashBlock2));
                         break;
                     case "Erease_Flash31_1_Done":
                         display_message("Erease_Flash31_1_Done\r\n");
@@ -719,8 +716,7 @@ namespace E6_WF_Display_Tool
                         if (sendImageAfterErease == 1)
                         {
                             display_message("Write " + image_sel.Text + " (Total " + G_image_cnt_num.ToString() + " bytes)\r\n");
-                            MyInvoke myinvoke17 = new MyInvoke(sendImageToFlash);
-                            this.BeginInvoke(myinvoke17);
+                            BeginInvoke(new MyInvoke(sendImageToFlash));
                         }
                         break;
                     case "Erease_Flash_Done":
@@ -729,8 +725,7 @@ namespace E6_WF_Display_Tool
                         if (sendImageAfterErease == 1)
                         {
                             display_message("Write " + image_sel.Text + " (Total " + G_image_cnt_num.ToString() + " bytes)\r\n");
-                            MyInvoke myinvoke1 = new MyInvoke(sendImageToFlash);
-                            this.BeginInvoke(myinvoke1);
+                            BeginInvoke(new MyInvoke(sendImageToFlash));
                         }
                         break;
                     case "Erease_Flash_WF_Done":
@@ -739,8 +734,7 @@ namespace E6_WF_Display_Tool
                         break;
                     case "Write_Image_Flash_Keep":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke2 = new MyInvoke(sendImageToFlash);
-                        this.BeginInvoke(myinvoke2);
+                        BeginInvoke(new MyInvoke(sendImageToFlash));
                         break;
                     case "Write_Image_Flash_Done":
                         display_message("Write " + image_sel.Text + " To Flash -> OK\r\n");
@@ -748,8 +742,7 @@ namespace E6_WF_Display_Tool
                         break;
                     case "Write_Image_EPD_Done":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke3 = new MyInvoke(sendImageToEPD);
-                        this.BeginInvoke(myinvoke3);
+                        BeginInvoke(new MyInvoke(sendImageToEPD));
                         break;
                     case "Display_Flash_Done":
                         display_message("Display " + image_sel.Text + " From Flash -> OK\r\n");
@@ -761,13 +754,11 @@ namespace E6_WF_Display_Tool
                         break;
                     case "Write_Image_EPD_F_Done":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke10 = new MyInvoke(sendImageToEPDFromFlash);
-                        this.BeginInvoke(myinvoke10);
+                        BeginInvoke(new MyInvoke(sendImageToEPDFromFlash));
                         break;
                     case "Write_Image_SD_Keep":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke7 = new MyInvoke(sendImageToSD);
-                        this.BeginInvoke(myinvoke7);
+                        BeginInvoke(new MyInvoke(sendImageToSD));
                         break;
                     case "Write_Image_SD_Done":
                         G_fb_cmd = 0;
@@ -847,13 +838,11 @@ namespace E6_WF_Display_Tool
                         break;
                     case "Send_A2_Done":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke1c = new MyInvoke(sent_A2_cmd);
-                        this.BeginInvoke(myinvoke1c);
+                        BeginInvoke(new MyInvoke(sent_A2_cmd));
                         break;
                     case "Send_A3_Done":
                         G_fb_cmd = 0;
-                        MyInvoke myinvoke1d = new MyInvoke(sent_A3_cmd);
-                        this.BeginInvoke(myinvoke1d);
+                        BeginInvoke(new MyInvoke(sent_A3_cmd));
                         break;
                     default:
                         display_message("No Feedback Get");
@@ -869,14 +858,10 @@ namespace E6_WF_Display_Tool
                 saveF1.ShowDialog();
                 if (saveF1.FileName != "")
                 {
-                    Stream myStream1;
-                    myStream1 = saveF1.OpenFile();
-
-                    StreamWriter sw = new StreamWriter(myStream1);
+                    StreamWriter sw = new StreamWriter(saveF1.OpenFile());
                     sw.Write(ByteArrayToHexString(G_getRepotData_byte));
                     sw.Flush();
                     sw.Dispose();
-                    sw.Close();
                     feedback_formate = 0;
                 }
             }
@@ -891,13 +876,9 @@ namespace E6_WF_Display_Tool
 
                 if (open_f1.FileName != "")
                 {
-                    Stream myStream1;
-                    string strhexBuffur1;
-                    myStream1 = open_f1.OpenFile();
+                    StreamReader sr = new StreamReader(open_f1.OpenFile());
 
-                    StreamReader sr = new StreamReader(myStream1);
-
-                    strhexBuffur1 = sr.ReadToEnd();
+                    string strhexBuffur1 = sr.ReadToEnd();
                     sr.Close();
 
                     
@@ -1066,11 +1047,10 @@ private void Send_A3_Click(object sender, EventArgs e)
 private void write_os_par_cmd()
         {
             int hh = time_interval_hh_sel.SelectedIndex;
-            int hh2 = time_interval_hh_sel.SelectedIndex;
             int mm = time_interval_mm_sel.SelectedIndex;
             int ss = time_interval_ss_sel.SelectedIndex;
             int ds = set_display_source_sel.SelectedIndex;
-            if (hh2 >= 0 && mm >= 0 && ss >= 0 && ds >= 0)
+            if (hh >= 0 && mm >= 0 && ss >= 0 && ds >= 0)
             {
                 G_byte_num = 11; //Total SIZE=Length_H, Length_L, cmd_set, cmd_code
                 G_Sent_customer_data = new byte[G_byte_num];
@@ -1081,14 +1061,14 @@ private void write_os_par_cmd()
                 G_Sent_customer_data[3] = 0x01;
                 G_Sent_customer_data[4] = 0x00;
                 G_Sent_customer_data[5] = 0x04;
-                G_Sent_customer_data[6] = (byte)hh2;
+                G_Sent_customer_data[6] = (byte)hh;
                 G_Sent_customer_data[7] = (byte)mm;
                 G_Sent_customer_data[8] = (byte)ss;
                 G_Sent_customer_data[9] = (byte)ds;
                 byte temp_sum = (byte)(G_Sent_customer_data[6]+G_Sent_customer_data[7]+G_Sent_customer_data[8]+G_Sent_customer_data[9]);
                 G_Sent_customer_data[10] = temp_sum;
 
-                display_message("Write time interval => " + hh2.ToString()+":"+ mm.ToString() + ":" + ss.ToString() + "\n\r");
+                display_message("Write time interval => " + hh.ToString()+":"+ mm.ToString() + ":" + ss.ToString() + "\n\r");
                 display_message("Write Display Source => " + (ds==1?"SD":"Flash")+"\n\r");
 
 
@@ -1212,7 +1192,6 @@ private void write_os_par_cmd()
                     {
 
                         int cnt1 = 0;
-                        int cnt2 = 1200;
                         for (int i1 = 0; i1 < G_byte_image_o.Length; i1++)
                         {
                             if (cnt1 < 300)
@@ -1333,7 +1312,6 @@ private void write_os_par_cmd()
             int L_width = bitmap.Width;
             display_message("L_height =" + L_height.ToString() + "L_width =" + L_width.ToString() + "\r\n");
             int B_NO_P = L_height * L_width;
-            G_byte_num = B_NO_P;
             G_byte_num = B_NO_P * 4;
 
             if (G_byte_num % multi != 0)
