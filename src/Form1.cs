@@ -29,7 +29,7 @@ namespace E6_WF_Display_Tool
         private int G_byte_num;
         private string G_Sent_data_Cnt;
         private int G_fb_cmd;
-        private string G_fb_num;
+        private string G_fb_name;
         private int G_com_byte_num;
 
         private char[] G_t_data;
@@ -584,7 +584,7 @@ namespace E6_WF_Display_Tool
 
             G_byte_num = 6; //Total SIZE=Length_H, Length_L, cmd_set, cmd_code
             G_Sent_customer_data = new byte[] { 0xFF, 0x00, 0x00, 0x00, 0x00,0x00 };
-            G_fb_cmd = 1; G_fb_num = "Get_Module_Name";
+            G_fb_cmd = 1; G_fb_name = "Get_Module_Name";
             sent_customer_cmd();
         }
 
@@ -593,7 +593,7 @@ namespace E6_WF_Display_Tool
 
             G_byte_num = 6; //Total SIZE=Length_H, Length_L, cmd_set, cmd_code
             G_Sent_customer_data = new byte[] { 0xFE, 0x00, 0x00, 0x00, 0x00, 0x00 };
-            G_fb_cmd = 1; G_fb_num = "Get_Driver_Message";
+            G_fb_cmd = 1; G_fb_name = "Get_Driver_Message";
             sent_customer_cmd();
         }
 
@@ -635,7 +635,7 @@ namespace E6_WF_Display_Tool
                 KWR_check = "KWR";
             }
 
-            BeginInvoke(new MyInvoke(update_lable1));
+            BeginInvoke(new MyInvoke(update_device_name));
 
         }
 
@@ -644,7 +644,7 @@ namespace E6_WF_Display_Tool
             MessageBox.Show(this, G_getRepotData, "driver Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        private void update_lable1()
+        private void update_device_name()
         {
             switch (G_Device)
             {
@@ -688,7 +688,7 @@ namespace E6_WF_Display_Tool
       
             if (G_fb_cmd == 1)
             {
-                switch (G_fb_num)
+                switch (G_fb_name)
                 {
                     case "Get_Flash_Data":
                         G_fb_cmd = 0;
@@ -773,15 +773,15 @@ namespace E6_WF_Display_Tool
                         display_message("Write " + image_sel.Text + " To EPD From SD -> OK\r\n");
                         break;
                     case "Get_TSC_Data":
-                        int Gttemp1 = HexStringToByte(G_getRepotData)[0];
-                        int Gttemp2 = HexStringToByte(G_getRepotData)[1];
-                        if (Gttemp1 <= 0x3F)
+                        int temp_byte1 = HexStringToByte(G_getRepotData)[0];
+                        int temp_byte2 = HexStringToByte(G_getRepotData)[1];
+                        if (temp_byte1 <= 0x3F)
                         {
-                            display_message("Get Temp: " + Gttemp1.ToString() + " C (Value = 0x" + ((byte)Gttemp1).ToString("X2") + ", 0x" + ((byte)Gttemp2).ToString("X2") + ")\r\n");                              
+                            display_message("Get Temp: " + temp_byte1.ToString() + " C (Value = 0x" + ((byte)temp_byte1).ToString("X2") + ", 0x" + ((byte)temp_byte2).ToString("X2") + ")\r\n");                              
                         }
-                        else if (Gttemp1 >= 0xE7)
+                        else if (temp_byte1 >= 0xE7)
                         {
-                            display_message("Get Temp: " + (-(256-Gttemp1)).ToString() + " C (Value = 0x" + ((byte)Gttemp1).ToString("X2") + ", 0x" + ((byte)Gttemp2).ToString("X2") + ")\r\n");
+                            display_message("Get Temp: " + (-(256-temp_byte1)).ToString() + " C (Value = 0x" + ((byte)temp_byte1).ToString("X2") + ", 0x" + ((byte)temp_byte2).ToString("X2") + ")\r\n");
                         }
                         else
                         {
@@ -800,12 +800,12 @@ namespace E6_WF_Display_Tool
                         G_fb_cmd = 0;
                         break;
                     case "Get_VV_Data":
-                        int Gtemp3 = HexStringToByte(G_getRepotData)[0];
-                        set_val_sel.SelectedIndex = Gtemp3;
-                        if (Gtemp3 - 1 <= 0x3C)
+                        int vcom_value = HexStringToByte(G_getRepotData)[0];
+                        set_val_sel.SelectedIndex = vcom_value;
+                        if (vcom_value - 1 <= 0x3C)
                         {
                             
-                            display_message("Get Vcom = " + (Gtemp3*-0.05).ToString() + "V (Value = 0x" + ((byte)Gtemp3).ToString("X2") + ")\r\n");
+                            display_message("Get Vcom = " + (vcom_value*-0.05).ToString() + "V (Value = 0x" + ((byte)vcom_value).ToString("X2") + ")\r\n");
                         }
                         else
                         {
@@ -1012,8 +1012,8 @@ private void Send_A3_Click(object sender, EventArgs e)
 
         private void display_color_cmd()
         {
-            int EPD_SRAM = color_sel.SelectedIndex;
-            if (EPD_SRAM > 7 || EPD_SRAM < 0)
+            int color_index = color_sel.SelectedIndex;
+            if (color_index > 7 || color_index < 0)
             {
                 MessageBox.Show(this, "Please check your setting", "Display Color", MessageBoxButtons.OK, MessageBoxIcon.Question);
             }
@@ -1040,7 +1040,7 @@ private void Send_A3_Click(object sender, EventArgs e)
                 G_Sent_customer_data[4] = 0x00;
                 G_Sent_customer_data[5] = 0x00;
                 sent_customer_cmd();
-                G_fb_num = "Display_Color_Done"; G_fb_cmd = 1;
+                G_fb_name = "Display_Color_Done"; G_fb_cmd = 1;
             }
         }
 
@@ -1073,7 +1073,7 @@ private void write_os_par_cmd()
 
 
                 sent_customer_cmd();
-                G_fb_num = "Write_OS_Para_Done"; G_fb_cmd = 1;
+                G_fb_name = "Write_OS_Para_Done"; G_fb_cmd = 1;
             }
             else
             {
@@ -1105,7 +1105,7 @@ private void write_os_par_cmd()
     
 
             sent_customer_cmd();
-            G_fb_num = "Write_TestWF_Done"; G_fb_cmd = 1;
+            G_fb_name = "Write_TestWF_Done"; G_fb_cmd = 1;
         }
 
         private void sent_A1_cmd()
@@ -1306,25 +1306,25 @@ private void write_os_par_cmd()
         private byte[] Image_To_Octonary(Bitmap bitmap, string kwr_sl)
         {
             int p = 0;
-            int multi = 8;
+            int bits_per_byte = 8;
             int[] rawData = Image_to_ByteArray(bitmap, kwr_sl);
             int L_height = bitmap.Height;
             int L_width = bitmap.Width;
             display_message("L_height =" + L_height.ToString() + "L_width =" + L_width.ToString() + "\r\n");
-            int B_NO_P = L_height * L_width;
-            G_byte_num = B_NO_P * 4;
+            int pixel_count = L_height * L_width;
+            G_byte_num = pixel_count * 4;
 
-            if (G_byte_num % multi != 0)
+            if (G_byte_num % bits_per_byte != 0)
             {
-                G_byte_num = (G_byte_num / multi) + 1;
+                G_byte_num = (G_byte_num / bits_per_byte) + 1;
             }
             else
             {
-                G_byte_num = G_byte_num / multi;
+                G_byte_num = G_byte_num / bits_per_byte;
             }
             G_getOctonary_byte = new byte[G_byte_num];
 
-            for (int i = 0; i < (G_byte_num * 8); i += multi)
+            for (int i = 0; i < G_byte_num * bits_per_byte; i += bits_per_byte)
             {
                 G_getOctonary_byte[p] = (byte)(rawData[i] << 7 |
                                                rawData[i + 1] << 6 |
@@ -1713,7 +1713,7 @@ private void write_os_par_cmd()
                 G_image_cnt_num = G_image_cnt_num - 8192;
                 G_sign_add = G_sign_add + 8192;
                 progressBar1.Value = progressBar1.Value + 1;
-                G_fb_cmd = 1; G_fb_num = "Write_Image_EPD_Done";
+                G_fb_cmd = 1; G_fb_name = "Write_Image_EPD_Done";
             }
         }
         private void sendImageToEPDFromFlash()
@@ -1728,7 +1728,7 @@ private void write_os_par_cmd()
         private void sendImageToEPDFromSD()
         {
             G_image_msb = 0;
-            G_fb_cmd = 1; G_fb_num = "Write_Image_EPD_From_SD_Done";
+            G_fb_cmd = 1; G_fb_name = "Write_Image_EPD_From_SD_Done";
 
             image_to_epd_from_sd( (byte)(image_sel.SelectedIndex + 1));
 
@@ -1747,7 +1747,7 @@ private void write_os_par_cmd()
                 G_image_cnt_num = 0;
                 progressBar1.Value = progressBar1.Maximum;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_Flash_Done";
+                G_fb_name = "Write_Image_Flash_Done";
             }
             else if (checkBox312.Checked && G_image_cnt_num < 8192)
             {
@@ -1757,7 +1757,7 @@ private void write_os_par_cmd()
                 G_image_cnt_num = 0;
                 progressBar1.Value = progressBar1.Maximum;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_Flash_Done";
+                G_fb_name = "Write_Image_Flash_Done";
             }
             else if (checkBox312.Checked && G_image_cnt_num == 1157120)    // 5120+(8192*140)=1157120
             {
@@ -1767,7 +1767,7 @@ private void write_os_par_cmd()
                 G_image_cnt_num = G_image_cnt_num - 5120;
                 progressBar1.Value = progressBar1.Value + 1;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_Flash_Keep";
+                G_fb_name = "Write_Image_Flash_Keep";
             }
             else if (checkBox312.Checked && G_image_cnt_num < 1157120)
             {
@@ -1777,7 +1777,7 @@ private void write_os_par_cmd()
                 G_image_cnt_num = G_image_cnt_num - 8192;
                 progressBar1.Value = progressBar1.Value + 1;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_Flash_Keep";
+                G_fb_name = "Write_Image_Flash_Keep";
             }
             else
             {
@@ -1787,7 +1787,7 @@ private void write_os_par_cmd()
                 G_image_cnt_num = G_image_cnt_num - 8192;
                 progressBar1.Value = progressBar1.Value + 1;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_Flash_Keep";
+                G_fb_name = "Write_Image_Flash_Keep";
             }
         }
 
@@ -1801,14 +1801,14 @@ private void write_os_par_cmd()
             {
                 Img_min = 1;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_SD_Done";
+                G_fb_name = "Write_Image_SD_Done";
                 image_to_sd(G_image_cnt_num, (byte)(image_sel.SelectedIndex + 1));
             }
             else
             {
                 Img_min = 1;
                 G_fb_cmd = 1;
-                G_fb_num = "Write_Image_SD_Keep";
+                G_fb_name = "Write_Image_SD_Keep";
                 image_to_sd(8192, (byte)(image_sel.SelectedIndex + 1));
             }
         }
@@ -1915,7 +1915,7 @@ private void write_os_par_cmd()
             sent_customer_cmd();
 
             G_fb_cmd = 1;
-            G_fb_num = "Display_Flash_Done";
+            G_fb_name = "Display_Flash_Done";
         }
 
 private void wf_burn_in_reg(int wf_data_count)
@@ -2138,7 +2138,7 @@ private void wf_burn_in_reg(int wf_data_count)
             sent_customer_cmd();
 
             G_fb_cmd = 1;
-            G_fb_num = "Delete_Image_SD_Done";
+            G_fb_name = "Delete_Image_SD_Done";
         }
 
         private void ereaseFlashBlock(byte add1, byte add2)
@@ -2156,23 +2156,23 @@ private void wf_burn_in_reg(int wf_data_count)
             G_fb_cmd = 1;
             if (add1 == 0 && add2 == 0)
             {
-                G_fb_num = "Erease_Flash_WF_Done";
+                G_fb_name = "Erease_Flash_WF_Done";
             }
             else if (add1 == 0 && add2 == 1)
             {
-                G_fb_num = "Erease_Flash_OS_Done";
+                G_fb_name = "Erease_Flash_OS_Done";
             }
             else if (checkBox312.Checked && add1 > 0 && add2 == 0)
             {
-                G_fb_num = "Erease_Flash31_0_Done";
+                G_fb_name = "Erease_Flash31_0_Done";
             }
             else if (checkBox312.Checked && add1 > 0 && add2 == 1)
             {
-                G_fb_num = "Erease_Flash31_1_Done";
+                G_fb_name = "Erease_Flash31_1_Done";
             }
             else
             {
-                G_fb_num = "Erease_Flash_Done";
+                G_fb_name = "Erease_Flash_Done";
             }
         }
         private void ereaseFlashBlock2()
